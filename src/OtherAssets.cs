@@ -119,7 +119,7 @@ namespace Solarwinds.Api
         public async Task<SolarwindsOtherAsset?> AddAsync(SolarwindsOtherAssetWritable asset, CancellationToken cancellationToken = default)
         {
             var result = await AddWithHttpMessagesAsync(asset, cancellationToken).ConfigureAwait(false);
-            if (result == null) return null;
+            if (!result.IsSuccessStatusCode) return null;
             Logger?.LogInformation("Deserializing response from request");
             return await result.Content.ReadFromJsonAsync<SolarwindsOtherAsset>(SerializerOptions, cancellationToken: cancellationToken);
         }
@@ -150,8 +150,7 @@ namespace Solarwinds.Api
             if (!response.IsSuccessStatusCode)
             {
                 Logger?.LogError("Add asset request was unsuccessful.");
-                // Reading the body for the log buffers it, so AddAsync can still deserialize it
-                // afterwards.
+                // The body is read only for the log; AddAsync returns null on this status.
                 var message = await response.Content.ReadAsStringAsync();
                 Logger?.LogError("Request status code = {StatusCode}, Message = {Message}", response.StatusCode, message);
             }
@@ -166,7 +165,7 @@ namespace Solarwinds.Api
         public async Task<SolarwindsOtherAsset?> UpdateAsync(long id, SolarwindsOtherAssetWritable asset, CancellationToken cancellationToken = default)
         {
             var response = await UpdateWithHttpMessagesAsync(id, asset, cancellationToken).ConfigureAwait(false);
-            if (response == null) return null;
+            if (!response.IsSuccessStatusCode) return null;
             Logger?.LogInformation("Deserializing response from request");
             return await response.Content.ReadFromJsonAsync<SolarwindsOtherAsset>(SerializerOptions, cancellationToken: cancellationToken);
         }
@@ -197,7 +196,7 @@ namespace Solarwinds.Api
             {
                 Logger?.LogError("Update asset request was unsuccessful.");
                 var message = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
-                // Reading the body buffers it, so UpdateAsync can still deserialize it afterwards.
+                // The body is read only for the log; UpdateAsync returns null on this status.
                 var response2 = await response.Content.ReadAsStringAsync();
                 Logger?.LogError("Request status code = {StatusCode}, Message = {Message}", response.StatusCode, response2);
             }

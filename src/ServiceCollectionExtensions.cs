@@ -24,6 +24,7 @@ namespace Solarwinds.Api
             {
                 throw new ArgumentException("BaseUrl must be specified.");
             }
+            services.AddSingleton(apiConfig);
             services.AddScoped<BearerTokenHandler>();
 
             // This configure delegate runs each time the typed client's HttpClient is created.

@@ -113,11 +113,8 @@ public static class Program
                     case "custom_fields_values":
                         row[key] = value?["custom_fields_value"]?.DeepClone();
                         break;
-                    case "technical_contact_id":
-                        row["owner"] = tables["users"].FirstOrDefault(u => (long?)u["id"] == (long?)value)?.DeepClone();
-                        break;
-                    case "user_id":
-                        row["user"] = tables["users"].FirstOrDefault(u => (long?)u["id"] == (long?)value)?.DeepClone();
+                    case "technical_contact_id" or "user_id":
+                        row[key == "user_id" ? "user" : "owner"] = tables["users"].FirstOrDefault(u => (long?)u["id"] == (long?)value)?.DeepClone();
                         break;
                     default:
                         row[key] = value?.DeepClone();

@@ -37,7 +37,8 @@ namespace Solarwinds.Api
         public async Task<IList<SolarwindsDepartment>> GetAsync(IEnumerable<KeyValuePair<string, string>>? queryParams = null,
             CancellationToken cancellationToken = default)
         {
-            var response = await GetWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
+            using var response = await GetWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadFromJsonAsync<IList<SolarwindsDepartment>>(SerializerOptions)!;
         }
         /// <summary>

@@ -38,10 +38,11 @@ namespace Solarwinds.Api
             IEnumerable<KeyValuePair<string, string>>? queryParams = null,
             CancellationToken cancellationToken = default)
         {
-            var response = await GetAllWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
+            using var response = await GetAllWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
             var pagedCollectionResult =  new PagedCollection<SolarwindsOtherAsset>();
-            // On a non-success status nothing is read, so the result keeps whatever values
-            // PagedCollection starts with.
+            // A non-success status throws HttpRequestException, so a failure never reads as an
+            // empty page.
+            response.EnsureSuccessStatusCode();
             if (response.IsSuccessStatusCode)
             {
                 // Paging comes from response headers, not the body. For example, "X-Current-Page:
@@ -118,7 +119,7 @@ namespace Solarwinds.Api
         /// <param name="cancellationToken">The cancellation token.</param>
         public async Task<SolarwindsOtherAsset?> AddAsync(SolarwindsOtherAssetWritable asset, CancellationToken cancellationToken = default)
         {
-            var result = await AddWithHttpMessagesAsync(asset, cancellationToken).ConfigureAwait(false);
+            using var result = await AddWithHttpMessagesAsync(asset, cancellationToken).ConfigureAwait(false);
             if (!result.IsSuccessStatusCode) return null;
             Logger?.LogInformation("Deserializing response from request");
             return await result.Content.ReadFromJsonAsync<SolarwindsOtherAsset>(SerializerOptions, cancellationToken: cancellationToken);
@@ -164,7 +165,7 @@ namespace Solarwinds.Api
         /// <param name="cancellationToken">The cancellation token.</param>
         public async Task<SolarwindsOtherAsset?> UpdateAsync(long id, SolarwindsOtherAssetWritable asset, CancellationToken cancellationToken = default)
         {
-            var response = await UpdateWithHttpMessagesAsync(id, asset, cancellationToken).ConfigureAwait(false);
+            using var response = await UpdateWithHttpMessagesAsync(id, asset, cancellationToken).ConfigureAwait(false);
             if (!response.IsSuccessStatusCode) return null;
             Logger?.LogInformation("Deserializing response from request");
             return await response.Content.ReadFromJsonAsync<SolarwindsOtherAsset>(SerializerOptions, cancellationToken: cancellationToken);

@@ -65,7 +65,8 @@ namespace Solarwinds.Api
         public async Task<IList<SolarwindsSite>> GetAsync(IEnumerable<KeyValuePair<string, string>>? queryParams = null,
             CancellationToken cancellationToken = default)
         {
-            var response = await GetWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
+            using var response = await GetWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadFromJsonAsync<IList<SolarwindsSite>>(SerializerOptions)!;
         }
 

@@ -55,10 +55,12 @@ public class JobTests(ServiceDeskFixture desk)
     }
 
     [Fact]
-    public async Task A_failed_asset_add_or_update_gives_null()
+    public async Task A_failed_asset_add_or_update_gives_null_and_a_failed_list_throws()
     {
         Assert.Null(await _client.OtherAssets.AddAsync(new SolarwindsOtherAssetWritable()));
         Assert.Null(await _client.OtherAssets.UpdateAsync(999999, Asset("Gone")));
+        var wrongToken = desk.Client(o => o.BearerTokenFactory = () => Task.FromResult("wrong"));
+        await Assert.ThrowsAsync<HttpRequestException>(() => wrongToken.OtherAssets.GetAllAsync());
     }
 
     [Fact]

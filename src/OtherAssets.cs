@@ -1,6 +1,5 @@
 using System.Net.Http;
 using System.Net.Http.Json;
-using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
@@ -186,7 +185,6 @@ namespace Solarwinds.Api
             var requestUrl = $"{_resource}/{id}";
 
             var request = new HttpRequestMessage(HttpMethod.Put, requestUrl);
-            var data = JsonSerializer.Serialize(requestContent, SerializerOptions);
             // Same {"other_asset": ...} envelope as add.
             request.Content = JsonContent.Create(requestContent, null, SerializerOptions);
             Logger?.LogInformation("Sending an update asset request");
@@ -196,10 +194,9 @@ namespace Solarwinds.Api
             if (!response.IsSuccessStatusCode)
             {
                 Logger?.LogError("Update asset request was unsuccessful.");
-                var message = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
                 // The body is read only for the log; UpdateAsync returns null on this status.
-                var response2 = await response.Content.ReadAsStringAsync();
-                Logger?.LogError("Request status code = {StatusCode}, Message = {Message}", response.StatusCode, response2);
+                var message = await response.Content.ReadAsStringAsync();
+                Logger?.LogError("Request status code = {StatusCode}, Message = {Message}", response.StatusCode, message);
             }
             return response;
 

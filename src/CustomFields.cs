@@ -38,8 +38,7 @@ namespace Solarwinds.Api
             // header applies; e.g. 9 gives "custom_fields/9".
             var requestUrl = $"{_resource}/{id}";
 
-            var results = await _httpClient.GetAsync(requestUrl, cancellationToken);
-            return results;
+            return await _httpClient.GetAsync(requestUrl, cancellationToken);
         }
 
         /// <summary>
@@ -48,9 +47,8 @@ namespace Solarwinds.Api
         /// <param name="cancellationToken">Cancellation token.</param>
         public async Task<HttpResponseMessage> GetAllWithHttpMessagesAsync(CancellationToken cancellationToken = default)
         {
-            var requestUrl = $"{_resource}";
-            var results = await _httpClient.GetAsync(requestUrl, cancellationToken);
-            return results;
+            var requestUrl = _resource;
+            return await _httpClient.GetAsync(requestUrl, cancellationToken);
         }
     }
 }

@@ -59,8 +59,7 @@ namespace Solarwinds.Api
             // Debug-only log of the full URL, query values included.
             Logger?.LogDebug("SolarwindsDepartment request url = {Url}", requestUrl);
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
     }
 }

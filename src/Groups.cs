@@ -42,8 +42,7 @@ namespace Solarwinds.Api
             var requestUrl = _resource + ".json?" + string.Join("&", queryParams.Select(kvp => kvp.Key + "=" + kvp.Value));
 
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -58,7 +57,7 @@ namespace Solarwinds.Api
         {
             // These parts are built here rather than passed in. Only name needs escaping, because
             // page values are plain numbers.
-            var queryParts = new System.Collections.Generic.List<string>();
+            var queryParts = new List<string>();
             // A null or whitespace-only name adds no filter. "A B" becomes "name=A%20B".
             if (!string.IsNullOrWhiteSpace(name)) queryParts.Add("name=" + Uri.EscapeDataString(name));
             if (page.HasValue) queryParts.Add($"page={page}");
@@ -101,8 +100,7 @@ namespace Solarwinds.Api
             var requestUrl = _resource + "/group_list.json?" + string.Join("&", queryParams.Select(kvp => kvp.Key + "=" + kvp.Value));
 
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
     }
 }

@@ -93,8 +93,7 @@ namespace Solarwinds.Api
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
             // The v2.1 Accept is set only for listing; add and update rely on the client defaults.
             request.Headers.Add("Accept", "application/vnd.samanage.v2.1+json");
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -108,8 +107,7 @@ namespace Solarwinds.Api
             // The asset id goes into the query unescaped, e.g. "other_assets.json?asset_id=AB-1".
             // An id containing "&" or "=" alters the query.
             queryParams.Add(new KeyValuePair<string, string>("asset_id", assetId));
-            var results = await GetAllWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await GetAllWithHttpMessagesAsync(queryParams, cancellationToken).ConfigureAwait(false);
         }
         /// <summary>
         /// Adds the specified asset.

@@ -57,8 +57,7 @@ namespace Solarwinds.Api
             var requestUrl = _resource + ".json?email=" + Uri.EscapeDataString(email);
 
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -75,8 +74,7 @@ namespace Solarwinds.Api
             var requestUrl = _resource + ".json?" + string.Join("&", queryParams.Select(kvp => kvp.Key + "=" + kvp.Value));
 
             var request = new HttpRequestMessage(HttpMethod.Get, requestUrl);
-            var results = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return results;
+            return await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
     }
 }
